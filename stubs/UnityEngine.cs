@@ -1,5 +1,6 @@
 // Stands in for the Unity engine: the members the scripts call, and the player's life cycle that runs them.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -51,13 +52,10 @@ namespace UnityEngine
         internal bool   awoken;
         internal bool   started;
 
-        internal void Call(string method)
+        internal object Call(string method)
         {
             MethodInfo info = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (info != null)
-            {
-                info.Invoke(this, null);
-            }
+            return info != null ? info.Invoke(this, null) : null;
         }
     }
 
@@ -128,6 +126,8 @@ namespace UnityEngine
     //############
     public static class Player
     {
+        static List<IEnumerator> routines = new List<IEnumerator>();
+
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
@@ -136,7 +136,11 @@ namespace UnityEngine
                 if (behaviour.enabled && !behaviour.started)
                 {
                     behaviour.started = true;
-                    behaviour.Call("Start");
+                    IEnumerator routine = behaviour.Call("Start") as IEnumerator;
+                    if (routine != null && routine.MoveNext())
+                    {
+                        routines.Add(routine);
+                    }
                 }
             }
             foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
@@ -150,6 +154,8 @@ namespace UnityEngine
             {
                 source.playTime -= deltaTime;
             }
+            Application.Answer();
+            routines.RemoveAll(routine => (routine.Current as AsyncOperation)?.isDone != false && !routine.MoveNext());
         }
     }
 
@@ -249,17 +255,34 @@ namespace UnityEngine
         WebCam = 1,
     }
 
+    public class AsyncOperation
+    {
+        public bool isDone { get; internal set; }
+    }
+
     public static class Application
     {
-        public static bool authorized = true;
+        public static bool              authorized = true;
+        static bool                     granted;
+        static List<AsyncOperation>     requests = new List<AsyncOperation>();
 
-        public static void RequestUserAuthorization(UserAuthorization mode)
+        public static AsyncOperation RequestUserAuthorization(UserAuthorization mode)
         {
+            AsyncOperation request = new AsyncOperation();
+            requests.Add(request);
+            return request;
         }
 
         public static bool HasUserAuthorization(UserAuthorization mode)
         {
-            return authorized;
+            return granted;
+        }
+
+        internal static void Answer()
+        {
+            granted = requests.Count > 0 ? authorized : granted;
+            requests.ForEach(request => request.isDone = true);
+            requests.Clear();
         }
     }
 

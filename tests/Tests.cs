@@ -62,6 +62,7 @@ public class Tests
     public void NamedLoopPlaysBesideTheBackgroundOne()
     {
         Program.sound.PlayLoopSound(music, 0, "engine");
+        Program.sound.PlayLoopSound(music, 0, "engine");
         AudioSource engine = GameObject.FindObjectsOfType<AudioSource>().Single(s => s.gameObject.name == "LoopSoundObject_engine");
         Assert.True(engine.isPlaying);
         Assert.False(Program.sound.loopSoundSource.isPlaying);
@@ -126,6 +127,10 @@ public class Tests
         Player.Frame(0.1f);
         Application.authorized = true;
         Assert.Null(Program.webCam.GetComponent<UITexture>().mainTexture);
+
+        Program.BuildScene();
+        Player.Frame(0.1f);
+        Assert.True(Assert.IsType<WebCamTexture>(Program.webCam.GetComponent<UITexture>().mainTexture).isPlaying);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class WebCamHandler : MonoBehaviour 
@@ -39,9 +40,9 @@ public class WebCamHandler : MonoBehaviour
         SwitchOffIfWP8();
 	}
 	
-	void Start () 
+	IEnumerator Start () 
     {
-        Application.RequestUserAuthorization(UserAuthorization.WebCam);
+        yield return Application.RequestUserAuthorization(UserAuthorization.WebCam);
 
         if (Application.HasUserAuthorization(UserAuthorization.WebCam))
         {

@@ -123,7 +123,7 @@ public class SoundPlayer : MonoBehaviour
                             loopSoundSource.Play();
                         }
                     }
-                    else
+                    else if (!loopObjectsList.ContainsKey(postfix))
                     {
                         CreateLoopObject(clip, postfix);
                     }                  
